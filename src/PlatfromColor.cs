@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class PlatfromColor : MonoBehaviour
+{
+    public Color[] colors;
+    public GameObject[] platfroms;
+    public Material p1;
+
+    void Start()
+    {
+        // Random.Range with ints excludes the max, so any colour can be picked. An empty array
+        // throws.
+        Color c1 = colors[Random.Range(0, colors.Length)];
+        
+        p1.color = c1;
+
+
+    }
+}
