@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyCharacterController : MonoBehaviour
+{
+    public EnemyAnimation ea;
+}
