@@ -63,6 +63,8 @@ public class LaserControl : MonoBehaviour
                 lr.SetPosition(0, gunTransfrom.position);
                 lr.SetPosition(1, hit.point);
                 enemyOnSight = true;
+                explosionOnSight = false;
+                barksOnSight = false;
                 reflectOnSight = false;
                 // Stored so a shot can act on whatever is aimed at right now.
                 rayHitEnemy = hit.collider.gameObject;
@@ -72,6 +74,7 @@ public class LaserControl : MonoBehaviour
                 lr.SetPosition(0, gunTransfrom.position);
                 lr.SetPosition(1, hit.point);
                 explosionOnSight = true;
+                barksOnSight = false;
                 enemyOnSight = false;
                 reflectOnSight = false;
                 rayHitEnemy = hit.collider.gameObject;
@@ -95,10 +98,12 @@ public class LaserControl : MonoBehaviour
             else if(hit.collider != null)
             {
 
-                // Any untagged hit clears the enemy and reflect flags and the target, and ends the
-                // beam at the hit point.
+                // Any untagged hit clears the on-sight flags and the target, and ends the beam at the
+                // hit point.
                 lr.positionCount = 2;
                 enemyOnSight = false;
+                explosionOnSight = false;
+                barksOnSight = false;
                 reflectOnSight = false;
                 rayHitEnemy = null;
                 lr.SetPosition(0, gunTransfrom.position);
@@ -106,10 +111,13 @@ public class LaserControl : MonoBehaviour
             }
            
         }
-        else if(hit.collider != null)
+        else
         {
             print(lr.positionCount);
             enemyOnSight = false;
+            explosionOnSight = false;
+            barksOnSight = false;
+            reflectOnSight = false;
             rayHitEnemy = null;
             lr.SetPosition(0, gunTransfrom.position);
             // The end point is the forward direction scaled by 5000, taken in world space.

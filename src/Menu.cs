@@ -13,8 +13,8 @@ public class Menu : MonoBehaviour
     {
         int level = PlayerPrefs.GetInt("Level", 1);
 
-        // A saved level of 21 or more restarts at scene "1".
-        if (level >= 21)
+        // A saved level of 25 or more restarts at scene "1".
+        if (level >= 25)
         {
             level = 1;
         }

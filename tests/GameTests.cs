@@ -24,15 +24,15 @@ public class GameTests
     static string Scene() => SceneManager.GetActiveScene().name;
 
     [Fact]
-    public void PlayLoadsTheSavedLevelAndFromTwentyOneLevelOne()
+    public void PlayLoadsTheSavedLevelAndFromTwentyFiveLevelOne()
     {
         var menu = new GameObject("Menu").AddComponent<Menu>();
         menu.GameStart();
         Assert.Equal("1", Scene());
-        PlayerPrefs.SetInt("Level", 20);
+        PlayerPrefs.SetInt("Level", 24);
         menu.GameStart();
-        Assert.Equal("20", Scene());
-        PlayerPrefs.SetInt("Level", 21);
+        Assert.Equal("24", Scene());
+        PlayerPrefs.SetInt("Level", 25);
         menu.GameStart();
         Assert.Equal("1", Scene());
     }
@@ -69,16 +69,6 @@ public class GameTests
     }
 
     [Fact]
-    public void StageBarLightsTheFirstStageThenTheNext()
-    {
-        var stages = new Level(2).inGame.sls;
-        Engine.RunFrame(0.1f);
-        Assert.Equal((Color.red, default(Color)), (stages[0].color, stages[1].color));
-        InGame.instance.CompletedSubLevel();
-        Assert.Equal(Color.red, stages[1].color);
-    }
-
-    [Fact]
     public void LaserStopsAtTheFirstHitPastTheIgnoreLayerAndFollowsItsTag()
     {
         var level = new Level(1);
@@ -90,10 +80,16 @@ public class GameTests
         Assert.Equal(new Vector3(0, 0, 9.5f), laser.lr.GetPosition(1));
         log.tag = "Enemy";
         Engine.RunFrame(0.1f);
-        Assert.True(laser.enemyOnSight);
-        log.tag = "Untagged";
+        Assert.Equal((true, false), (laser.enemyOnSight, laser.barksOnSight));
+        log.SetActive(false);
         Engine.RunFrame(0.1f);
         Assert.Equal((false, null), (laser.enemyOnSight, laser.rayHitEnemy));
+        log.SetActive(true);
+        log.tag = "Explosion";
+        Engine.RunFrame(0.1f);
+        log.tag = "Untagged";
+        Engine.RunFrame(0.1f);
+        Assert.Equal((false, false, null), (laser.explosionOnSight, laser.enemyOnSight, laser.rayHitEnemy));
     }
 
     [Fact]
@@ -115,7 +111,7 @@ public class GameTests
         Assert.False(level.player.playerAnimation.animator.enabled || level.player.GetComponent<Collider>().enabled);
         Assert.All(ragDoll, body => Assert.False(body.isKinematic));
         Assert.False(level.laser.gameObject.activeSelf);
-        Assert.True(level.ui.levelfail.activeSelf);
+        Assert.True(level.ui.levelfail.activeSelf && !level.ui.levelcomplete.activeSelf && !level.ui.ingame.activeSelf && !level.player.enabled);
     }
 
     [Fact]
@@ -138,18 +134,6 @@ public class GameTests
     }
 
     [Fact]
-    public void LevelEndPanelsShowAloneAndStopThePlayer()
-    {
-        var level = new Level(1);
-        var ui = level.ui;
-        ui.LevelFail();
-        Assert.True(ui.levelfail.activeSelf && !ui.levelcomplete.activeSelf && !ui.ingame.activeSelf && !level.player.enabled);
-        level.player.enabled = true;
-        ui.LevelCompleted();
-        Assert.True(ui.levelcomplete.activeSelf && !ui.levelfail.activeSelf && !level.player.enabled);
-    }
-
-    [Fact]
     public void SubLevelsFinishedOnceTheirEnemiesAreGoneLightTheNextStageThenCompleteTheLevel()
     {
         var level = new Level(2);
@@ -161,9 +145,9 @@ public class GameTests
             {
                 Engine.RunFrame(0.1f);
             }
-            Assert.Equal(Color.red, level.inGame.sls[1].color);
+            Assert.All(level.inGame.sls, stage => Assert.Equal(Color.red, stage.color));
         }
-        Assert.True(level.ui.levelcomplete.activeSelf);
+        Assert.True(level.ui.levelcomplete.activeSelf && !level.ui.levelfail.activeSelf && !level.ui.ingame.activeSelf && !level.player.enabled);
         Assert.Equal(2, PlayerPrefs.GetInt("Level", 1));
     }
 }
