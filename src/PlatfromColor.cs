@@ -10,9 +10,7 @@ public class PlatfromColor : MonoBehaviour
     {
         // Random.Range with ints excludes the max, so any colour can be picked. An empty array
         // throws.
-        Color c1 = colors[Random.Range(0, colors.Length)];
-        
-        p1.color = c1;
+        p1.color = colors[Random.Range(0, colors.Length)];
 
 
     }
