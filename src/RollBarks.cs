@@ -5,7 +5,8 @@ using UnityEngine;
 public class RollBarks : MonoBehaviour
 {
     public static RollBarks instance;
-    public List<GameObject> nearByEnemies = new List<GameObject>(); GameManager gm;
+    public List<GameObject> nearByEnemies = new List<GameObject>();
+    GameManager gm;
 
     public GameObject rope;
     private void Awake()
